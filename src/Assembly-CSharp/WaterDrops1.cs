@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class WaterDrops1 : MonoBehaviour
+{
+	private Vector3 position;
+
+	private void Start()
+	{
+		iTween.MoveTo(base.gameObject, iTween.Hash(new object[]
+		{
+			"y",
+			base.gameObject.transform.position.y - 0.5f,
+			"time",
+			1f,
+			"easetype",
+			iTween.EaseType.linear,
+			"looptype",
+			iTween.LoopType.loop
+		}));
+	}
+
+	private void Update()
+	{
+	}
+}

@@ -1,0 +1,409 @@
+using UnityEngine;
+
+public class moveToNew : MonoBehaviour
+{
+	public float CustomXPos;
+	public float CustomYPos;
+	public float xPos;
+	public float yPos;
+	public float time;
+	public bool setCustomStartingPosition;
+	public bool freezYpos;
+	public bool freezXpos;
+	public bool MoveToFlag;
+	public bool MoveByFlag;
+	public bool MoveOutOfScreen;
+	public bool MoveOutOfScreenRight;
+	public bool MoveByFlagInLoop;
+	public bool MoveToFlagInLoop;
+	public bool callFuncOnEnd;
+	public string targetFunction;
+	public GameObject targetObject;
+
+	private void Start()
+	{
+		if (this.MoveByFlag && !this.callFuncOnEnd)
+		{
+			if (this.freezYpos)
+			{
+				iTween.MoveBy(base.gameObject, iTween.Hash(new object[]
+				{
+					"x",
+					this.xPos,
+					"y",
+					base.gameObject.transform.position.y,
+					"time",
+					this.time,
+					"easeType",
+					iTween.EaseType.linear
+				}));
+			}
+			else if (this.freezXpos)
+			{
+				iTween.MoveBy(base.gameObject, iTween.Hash(new object[]
+				{
+					"x",
+					base.gameObject.transform.position.x,
+					"y",
+					this.yPos,
+					"time",
+					this.time,
+					"easeType",
+					iTween.EaseType.linear
+				}));
+			}
+			else
+			{
+				iTween.MoveBy(base.gameObject, iTween.Hash(new object[]
+				{
+					"x",
+					this.xPos,
+					"y",
+					this.yPos,
+					"time",
+					this.time,
+					"easeType",
+					iTween.EaseType.linear
+				}));
+			}
+		}
+		else if (this.MoveByFlagInLoop)
+		{
+			if (this.freezYpos)
+			{
+				iTween.MoveBy(base.gameObject, iTween.Hash(new object[]
+				{
+					"x",
+					this.xPos,
+					"y",
+					base.gameObject.transform.position.y,
+					"time",
+					this.time,
+					"easeType",
+					iTween.EaseType.linear,
+					"loopType",
+					iTween.LoopType.pingPong
+				}));
+			}
+			else if (this.freezXpos)
+			{
+				iTween.MoveBy(base.gameObject, iTween.Hash(new object[]
+				{
+					"x",
+					base.gameObject.transform.position.x,
+					"y",
+					this.yPos,
+					"time",
+					this.time,
+					"easeType",
+					iTween.EaseType.linear,
+					"loopType",
+					iTween.LoopType.pingPong
+				}));
+			}
+			else
+			{
+				iTween.MoveBy(base.gameObject, iTween.Hash(new object[]
+				{
+					"x",
+					this.xPos,
+					"y",
+					this.yPos,
+					"time",
+					this.time,
+					"easeType",
+					iTween.EaseType.linear,
+					"loopType",
+					iTween.LoopType.pingPong
+				}));
+			}
+		}
+		else if (this.MoveToFlagInLoop)
+		{
+			if (this.freezYpos)
+			{
+				iTween.MoveTo(base.gameObject, iTween.Hash(new object[]
+				{
+					"x",
+					this.xPos,
+					"y",
+					base.gameObject.transform.position.y,
+					"time",
+					this.time,
+					"easeType",
+					iTween.EaseType.linear,
+					"loopType",
+					iTween.LoopType.pingPong
+				}));
+			}
+			else if (this.freezXpos)
+			{
+				iTween.MoveTo(base.gameObject, iTween.Hash(new object[]
+				{
+					"x",
+					base.gameObject.transform.position.x,
+					"y",
+					this.yPos,
+					"time",
+					this.time,
+					"easeType",
+					iTween.EaseType.linear,
+					"loopType",
+					iTween.LoopType.pingPong
+				}));
+			}
+			else
+			{
+				iTween.MoveTo(base.gameObject, iTween.Hash(new object[]
+				{
+					"x",
+					this.xPos,
+					"y",
+					this.yPos,
+					"time",
+					this.time,
+					"easeType",
+					iTween.EaseType.linear,
+					"loopType",
+					iTween.LoopType.pingPong
+				}));
+			}
+		}
+		else if (this.MoveToFlag && !this.callFuncOnEnd)
+		{
+			if (this.freezYpos)
+			{
+				iTween.MoveTo(base.gameObject, iTween.Hash(new object[]
+				{
+					"x",
+					this.xPos,
+					"y",
+					base.gameObject.transform.position.y,
+					"time",
+					this.time,
+					"easeType",
+					iTween.EaseType.linear
+				}));
+			}
+			else if (this.freezXpos)
+			{
+				iTween.MoveTo(base.gameObject, iTween.Hash(new object[]
+				{
+					"x",
+					base.gameObject.transform.position.x,
+					"y",
+					this.yPos,
+					"time",
+					this.time,
+					"easeType",
+					iTween.EaseType.linear
+				}));
+			}
+			else
+			{
+				iTween.MoveTo(base.gameObject, iTween.Hash(new object[]
+				{
+					"x",
+					this.xPos,
+					"y",
+					this.yPos,
+					"time",
+					this.time,
+					"easeType",
+					iTween.EaseType.linear
+				}));
+			}
+		}
+		else if (this.MoveByFlag && this.callFuncOnEnd)
+		{
+			if (this.freezYpos)
+			{
+				iTween.MoveBy(base.gameObject, iTween.Hash(new object[]
+				{
+					"x",
+					this.xPos,
+					"y",
+					base.gameObject.transform.position.y,
+					"time",
+					this.time,
+					"easeType",
+					iTween.EaseType.linear,
+					"oncompletetarget",
+					base.gameObject,
+					"oncomplete",
+					"CallTargetFunctionMT"
+				}));
+			}
+			else if (this.freezXpos)
+			{
+				iTween.MoveBy(base.gameObject, iTween.Hash(new object[]
+				{
+					"x",
+					base.gameObject.transform.position.x,
+					"y",
+					this.yPos,
+					"time",
+					this.time,
+					"easeType",
+					iTween.EaseType.linear,
+					"oncompletetarget",
+					base.gameObject,
+					"oncomplete",
+					"CallTargetFunctionMT"
+				}));
+			}
+			else
+			{
+				iTween.MoveBy(base.gameObject, iTween.Hash(new object[]
+				{
+					"x",
+					this.xPos,
+					"y",
+					this.yPos,
+					"time",
+					this.time,
+					"easeType",
+					iTween.EaseType.linear,
+					"oncompletetarget",
+					base.gameObject,
+					"oncomplete",
+					"CallTargetFunctionMT"
+				}));
+			}
+		}
+		else if (this.MoveToFlag && this.callFuncOnEnd)
+		{
+			if (this.freezYpos)
+			{
+				iTween.MoveTo(base.gameObject, iTween.Hash(new object[]
+				{
+					"x",
+					this.xPos,
+					"y",
+					base.gameObject.transform.position.y,
+					"time",
+					this.time,
+					"easeType",
+					iTween.EaseType.linear,
+					"oncompletetarget",
+					base.gameObject,
+					"oncomplete",
+					"CallTargetFunctionMT"
+				}));
+			}
+			else if (this.freezXpos)
+			{
+				iTween.MoveTo(base.gameObject, iTween.Hash(new object[]
+				{
+					"x",
+					base.gameObject.transform.position.x,
+					"y",
+					this.yPos,
+					"time",
+					this.time,
+					"easeType",
+					iTween.EaseType.linear,
+					"oncompletetarget",
+					base.gameObject,
+					"oncomplete",
+					"CallTargetFunctionMT"
+				}));
+			}
+			else
+			{
+				iTween.MoveTo(base.gameObject, iTween.Hash(new object[]
+				{
+					"x",
+					this.xPos,
+					"y",
+					this.yPos,
+					"time",
+					this.time,
+					"easeType",
+					iTween.EaseType.linear,
+					"oncompletetarget",
+					base.gameObject,
+					"oncomplete",
+					"CallTargetFunctionMT"
+				}));
+			}
+		}
+	}
+
+	private void OnEnable()
+	{
+		if (this.setCustomStartingPosition)
+		{
+			base.gameObject.transform.localPosition = new Vector3(this.CustomXPos, this.CustomYPos, 1f);
+		}
+		if (this.MoveOutOfScreen && !this.callFuncOnEnd)
+		{
+			iTween.MoveTo(base.gameObject, iTween.Hash(new object[]
+			{
+				"x",
+				-10f,
+				"y",
+				base.gameObject.transform.position.y,
+				"time",
+				1f,
+				"easeType",
+				iTween.EaseType.linear
+			}));
+		}
+		else if (this.MoveOutOfScreenRight && !this.callFuncOnEnd)
+		{
+			iTween.MoveTo(base.gameObject, iTween.Hash(new object[]
+			{
+				"x",
+				5f,
+				"y",
+				base.gameObject.transform.position.y,
+				"time",
+				1f,
+				"easeType",
+				iTween.EaseType.linear
+			}));
+		}
+		else if (this.MoveOutOfScreen && this.callFuncOnEnd)
+		{
+			iTween.MoveTo(base.gameObject, iTween.Hash(new object[]
+			{
+				"x",
+				-10f,
+				"y",
+				base.gameObject.transform.position.y,
+				"time",
+				1f,
+				"easeType",
+				iTween.EaseType.linear,
+				"oncompletetarget",
+				base.gameObject,
+				"oncomplete",
+				"CallTargetFunctionMT"
+			}));
+		}
+		else if (this.MoveOutOfScreenRight && this.callFuncOnEnd)
+		{
+			iTween.MoveTo(base.gameObject, iTween.Hash(new object[]
+			{
+				"x",
+				5f,
+				"y",
+				base.gameObject.transform.position.y,
+				"time",
+				1f,
+				"easeType",
+				iTween.EaseType.linear,
+				"oncompletetarget",
+				base.gameObject,
+				"oncomplete",
+				"CallTargetFunctionMT"
+			}));
+		}
+	}
+
+	public void CallTargetFunctionMT()
+	{
+		this.targetObject.SendMessage(this.targetFunction);
+	}
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class ScaleTo : MonoBehaviour {
+
+	private bool isScalein = true;
+	private bool isScaleOut;
+	public float ScaleUp;
+	public float ScaleDown;
+	public float Speed;
+
+	// Use this for initialization
+	void Start () 
+	{
+	
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+		if(isScalein == true)
+		{
+			gameObject.transform.localScale = new Vector3((gameObject.transform.localScale.x - Speed) , (gameObject.transform.localScale.y - Speed) , 0);
+			if(gameObject.transform.localScale.y <= ScaleDown)
+			{
+				isScalein = false;
+				isScaleOut = true;
+			}
+		}
+		if(isScaleOut == true)
+		{
+			gameObject.transform.localScale = new Vector3((gameObject.transform.localScale.x + Speed) , (gameObject.transform.localScale.y + Speed) , 0);
+			if(gameObject.transform.localScale.x >= ScaleUp)
+			{
+				isScalein = true;
+				isScaleOut = false;
+			}
+		}
+	}
+}
