@@ -7,7 +7,7 @@ public class LevelSelection : MonoBehaviour
 	private void Start()
 	{
 		DMAD.Instance.LogEvent("LevelSelection");
-		AdsCalling.Instance.ShowInterstitial();
+		DMAD.Instance.ShowInterstitial(Application.loadedLevel.ToString());
 		int unlockedLevel = PlayerPrefs.GetInt("Level");
 		int i = 0;
 		while (i <= unlockedLevel)

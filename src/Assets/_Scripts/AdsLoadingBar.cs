@@ -15,11 +15,11 @@ public class AdsLoadingBar : MonoBehaviour {
 	{
 		if (showCrossPromo == true) 
 		{
-			AdsCalling.Instance.ShowCrossPromotion();
+			DMAD.Instance.ShowCrossPromotion(Application.loadedLevel.ToString());
 		}
 		else
 		{
-			AdsCalling.Instance.ShowInterstitial();
+			DMAD.Instance.ShowInterstitial(Application.loadedLevel.ToString());
 		}
 	}
 

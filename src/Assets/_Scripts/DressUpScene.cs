@@ -20,7 +20,7 @@ public class DressUpScene : MonoBehaviour {
 	{
 		if(count == 0)
 		{
-			AdsCalling.Instance.ShowCrossPromotion();
+			DMAD.Instance.ShowCrossPromotion(Application.loadedLevel.ToString());
 			Invoke("ShowPopUp" , 3);
 		}
 		else

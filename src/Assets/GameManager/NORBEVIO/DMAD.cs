@@ -3,7 +3,6 @@ using System.Collections;
 using Firebase.Analytics;
 using GoogleMobileAds.Api;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 
 public  class DMAD : MonoBehaviour
 {

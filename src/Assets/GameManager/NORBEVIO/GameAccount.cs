@@ -1,0 +1,7 @@
+public enum GameAccount
+{
+    OXOAPPS,
+    NORBEVIO,
+    SYNELIO3D,
+    HAPPYBG
+}
