@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -7,24 +8,24 @@ public class MotionTests : World
 	public void MoveToGoesToOrByOnStartAndOnEnable()
 	{
 		moveTo to = Obj("To", null, 1f, 1f).AddComponent<moveTo>(), by = Obj("By", null, 1f, 1f).AddComponent<moveTo>();
-		to.MoveToFlag = to.freezYpos = true;
+		moveTo byLoop = Obj("ByLoop", null, 1f, 1f).AddComponent<moveTo>(), toLoop = Obj("ToLoop", null, 1f, 1f).AddComponent<moveTo>();
+		to.MoveToFlag = to.freezYpos = by.MoveByFlag = byLoop.MoveByFlagInLoop = byLoop.freezXpos = toLoop.MoveToFlagInLoop = true;
 		to.xPos = 3f;
-		to.yPos = to.time = by.time = 1f;
-		by.MoveByFlagInLoop = by.freezXpos = true;
-		by.yPos = 2f;
-		GameObject away = Obj("Away");
-		away.SetActive(false);
+		by.xPos = by.yPos = toLoop.xPos = toLoop.yPos = -1f;
+		byLoop.yPos = 2f;
+		to.time = by.time = byLoop.time = toLoop.time = 1f;
+		GameObject away = Off(Obj("Away"));
 		moveTo outOfScreen = away.AddComponent<moveTo>();
 		outOfScreen.setCustomStartingPosition = outOfScreen.MoveOutOfScreen = true;
 		outOfScreen.CustomXPos = 2f;
 		outOfScreen.CustomYPos = 3f;
 		away.SetActive(true);
 		Assert.Equal(2f, away.transform.position.x, 3);
+		float[] Positions() => new[] { to, by, byLoop, toLoop, outOfScreen }.SelectMany(m => new[] { m.transform.position.x, m.transform.position.y }).ToArray();
 		Player.Run(1f);
-		Assert.Equal(new[] { 3f, 1f, 2f, 3f, -10f, 3f }, new[] { to.transform.position.x, to.transform.position.y,
-			by.transform.position.x, by.transform.position.y, away.transform.position.x, away.transform.position.y });
+		Assert.Equal(new[] { 3f, 1f, 0f, 0f, 2f, 3f, -1f, -1f, -10f, 3f }, Positions());
 		Player.Run(1f);
-		Assert.Equal(1f, by.transform.position.y, 3);
+		Assert.Equal(new[] { 3f, 1f, 0f, 0f, 1f, 1f, 1f, 1f, -10f, 3f }, Positions());
 	}
 
 	[Fact]
@@ -59,21 +60,22 @@ public class MotionTests : World
 	{
 		GameObject target = Obj("Target", null, 0f, 0f, typeof(DragSpray));
 		ScaleUpDown once = Obj("Once").AddComponent<ScaleUpDown>(), by = Obj("By").AddComponent<ScaleUpDown>();
+		ScaleUpDown pingPong = Obj("PingPong").AddComponent<ScaleUpDown>();
 		ScaleUpDownNew last = Obj("Last").AddComponent<ScaleUpDownNew>();
 		once.ScaleToOnceFlag = by.ScaleByFlag = last.ScaleToOnceFlag = last.callFuncOnEnd = true;
-		once.xScale = once.yScale = by.xScale = by.yScale = 2f;
+		once.xScale = once.yScale = by.xScale = by.yScale = pingPong.xScale = pingPong.yScale = 2f;
 		last.xScale = last.yScale = 0.5f;
-		once.time = by.time = last.time = 1f;
+		once.time = by.time = pingPong.time = last.time = 1f;
 		last.targetObject = target;
 		last.targetFunction = "DestroyObj";
 		Player.Run(1f);
-		Assert.Equal(new[] { 2f, 2f, 0.5f }, new[] { once.transform.localScale.y, by.transform.localScale.y, last.transform.localScale.y });
+		Assert.Equal(new[] { 2f, 2f, 2f, 0.5f }, new[] { once, by, pingPong, (Component)last }.Select(c => c.transform.localScale.y));
 		Assert.False(target);
 		once.enabled = false;
 		once.transform.localScale = new Vector3(1f, 1f, 1f);
 		once.enabled = true;
 		Player.Run(1f);
-		Assert.Equal(new[] { 2f, 1f }, new[] { once.transform.localScale.x, by.transform.localScale.x });
+		Assert.Equal(new[] { 2f, 1f, 1f }, new[] { once, by, pingPong }.Select(c => c.transform.localScale.x));
 	}
 
 	[Fact]
