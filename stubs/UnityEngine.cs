@@ -364,6 +364,8 @@ namespace UnityEngine
 			Input.down.Clear();
 			EndOfFrame();
 			if (pendingLevel >= 0) LoadPending();
+			invokes.RemoveAll(i => !i.owner);
+			coroutines.RemoveAll(c => !c.owner);
 		}
 
 		public static void Run(float seconds)
@@ -374,7 +376,8 @@ namespace UnityEngine
 		public static void Press(Vector3 screenPoint)
 		{
 			MoveMouse(screenPoint);
-			pressed = objects.Where(g => g.activeInHierarchy && g.GetComponent<BoxCollider>() is BoxCollider b && b.enabled && Hit(b.bounds, screenPoint))
+			pressed = objects.Where(g => g.activeInHierarchy && g.GetComponent<BoxCollider>() is BoxCollider b && b.enabled
+				&& b.bounds.Contains(new Vector3(screenPoint.x, screenPoint.y, b.bounds.center.z)))
 				.OrderBy(g => g.transform.position.z).FirstOrDefault();
 			if (pressed) Send(pressed, "OnMouseDown");
 		}
@@ -403,8 +406,6 @@ namespace UnityEngine
 			GoogleMobileAds.Api.MobileAds.Reset();
 			GoogleMobileAdsMediationTestSuite.Api.MediationTestSuite.OpenedFor = null;
 		}
-
-		static bool Hit(Bounds b, Vector3 p) => p.x >= b.min.x && p.x <= b.max.x && p.y >= b.min.y && p.y <= b.max.y;
 
 		static bool IsLive(Behaviour b) => b && b.enabled && b.gameObject && b.gameObject.activeInHierarchy;
 
@@ -453,8 +454,6 @@ namespace UnityEngine
 					c.gameObject.components.Remove(c);
 				}
 			}
-			invokes.RemoveAll(i => !i.owner);
-			coroutines.RemoveAll(c => !c.owner);
 		}
 
 		static void Kill(GameObject g)
@@ -467,8 +466,6 @@ namespace UnityEngine
 				t.gameObject.components.ForEach(c => c.destroyed = true);
 				objects.Remove(t.gameObject);
 			}
-			invokes.RemoveAll(i => !i.owner);
-			coroutines.RemoveAll(c => !c.owner);
 		}
 
 		static void LoadPending()
