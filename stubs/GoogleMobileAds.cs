@@ -74,7 +74,7 @@ namespace GoogleMobileAds.Api
 	{
 		readonly string description;
 		bool destroyed;
-		public event EventHandler<EventArgs> OnAdLoaded, OnAdClosed, OnAdLeavingApplication;
+		public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdClosed, OnAdLeavingApplication;
 		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
 		public BannerView(string adUnitId, AdSize size, AdPosition position) { description = $"{size} banner {adUnitId}"; }
@@ -83,8 +83,8 @@ namespace GoogleMobileAds.Api
 			() => OnAdLoaded?.Invoke(this, EventArgs.Empty), e => OnAdFailedToLoad?.Invoke(this, e));
 		public void Show() => MobileAds.Calls.Add("show " + description);
 		public void Destroy() { destroyed = true; MobileAds.Calls.Add("destroy " + description); }
-		public void SetPosition(int x, int y) { }
-		public void SetPosition(AdPosition position) { }
+		public void SetPosition(int x, int y) => MobileAds.Calls.Add($"position {description} {x},{y}");
+		public void SetPosition(AdPosition position) => MobileAds.Calls.Add($"position {description} {position}");
 	}
 
 	public class InterstitialAd

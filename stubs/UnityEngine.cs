@@ -203,6 +203,7 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		public void Invoke(string methodName, float time) => Player.invokes.Add((this, methodName, Player.now + time));
+		public void CancelInvoke(string methodName) => Player.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{

@@ -60,6 +60,8 @@ public class AdsTests : World
 	public void BannerShowsHidesAndIsAskedForWhenThereIsNone()
 	{
 		DMAD ads = Ads();
+		Player.Frame();
+		Assert.Equal("position Leaderboard banner banner 1600,1600", Calls.Last());
 		Calls.Clear();
 		ads.ShowBanner();
 		ads.HideBanner();
@@ -73,19 +75,24 @@ public class AdsTests : World
 	}
 
 	[Fact]
-	public void FailedBannerIsAskedForAgainUntilTheCustomBannerIsOn()
+	public void FailedBannerIsAskedForAgainLaterUntilHiddenOrTheCustomBannerIsOn()
 	{
 		MobileAds.NoFill = true;
-		Ads();
-		Player.Frame();
-		Player.Frame();
-		Assert.Equal(3, Calls.Count(c => c == "load Leaderboard banner banner"));
+		DMAD ads = Ads();
+		int Loads() => Calls.Count(c => c == "load Leaderboard banner banner");
+		Player.Run(1f);
+		Assert.Equal(1, Loads());
 		Assert.False(remote.CustomBanner.activeSelf);
+		Player.Run(30f);
+		Assert.Equal(2, Loads());
+		ads.HideAllBanner();
+		Player.Run(31f);
+		Assert.Equal(2, Loads());
+		ads.ShowBanner();
 		remote.isBannerOn = true;
-		Player.Frame();
-		Player.Frame();
+		Player.Run(31f);
 		Assert.True(remote.CustomBanner.activeSelf);
-		Assert.Equal(3, Calls.Count(c => c == "load Leaderboard banner banner"));
+		Assert.Equal(3, Loads());
 	}
 
 	[Fact]

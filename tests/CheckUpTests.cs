@@ -116,6 +116,10 @@ public class CheckUpTests : World
 		Assert.True(oxi.Baloons.activeSelf && oxi.StarParticles.activeSelf && !oxi.Steam.activeSelf);
 		Assert.Equal(2.55f, oxi.NextButton.transform.position.x, 3);
 		Assert.False(oxi.OxiScreen || oxi.OxiMask);
+		oxi.Character.GetComponent<CharacterAnim>().isStop = true;
+		Player.Press(new Vector3(2f, -4f, 0f));
+		Player.Run(3.1f);
+		Assert.True(oxi.Character.GetComponent<CharacterAnim>().isStop);
 	}
 
 	[Fact]
@@ -166,6 +170,9 @@ public class CheckUpTests : World
 		Player.Release();
 		Assert.Equal(-1.07f, leftRed.transform.position.x, 3);
 		Assert.True(leftRed.GetComponent<Animator>().enabled && !face.activeSelf && !next.activeSelf);
+		Player.Press(new Vector3(-3f, -3f, 0f));
+		Player.Release();
+		Assert.False(leftRed.GetComponent<AudioSource>().enabled);
 		Player.Press(new Vector3(3f, -3f, 0f));
 		Player.Run(1f);
 		Player.Release();

@@ -23,7 +23,7 @@ public class MotionTests : World
 		Assert.Equal(2f, away.transform.position.x, 3);
 		float[] Positions() => new[] { to, by, byLoop, toLoop, outOfScreen }.SelectMany(m => new[] { m.transform.position.x, m.transform.position.y }).ToArray();
 		Player.Run(1f);
-		Assert.Equal(new[] { 3f, 1f, 0f, 0f, 2f, 3f, -1f, -1f, -10f, 3f }, Positions());
+		Assert.Equal(new[] { 3f, 1f, 0f, 0f, 1f, 3f, -1f, -1f, -10f, 3f }, Positions());
 		Player.Run(1f);
 		Assert.Equal(new[] { 3f, 1f, 0f, 0f, 1f, 1f, 1f, 1f, -10f, 3f }, Positions());
 	}
@@ -42,6 +42,9 @@ public class MotionTests : World
 		move.targetFunction = "DestroyObj";
 		mover.SetActive(true);
 		Assert.Equal(-1f, mover.transform.position.x, 3);
+		moveToNew by = Obj("By", null, 1f, 2f).AddComponent<moveToNew>();
+		by.MoveByFlag = by.freezYpos = true;
+		by.xPos = by.time = 1f;
 		moveToNew outOfScreen = right.AddComponent<moveToNew>();
 		outOfScreen.enabled = false;
 		outOfScreen.MoveOutOfScreenRight = true;
@@ -53,6 +56,7 @@ public class MotionTests : World
 		Assert.Equal(2f, mover.transform.position.x, 3);
 		Player.Run(0.5f);
 		Assert.Equal(5f, right.transform.position.x, 3);
+		Assert.Equal(new[] { 2f, 2f }, new[] { by.transform.position.x, by.transform.position.y });
 	}
 
 	[Fact]

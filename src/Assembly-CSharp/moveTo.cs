@@ -28,7 +28,7 @@ public class moveTo : MonoBehaviour
 					"x",
 					this.xPos,
 					"y",
-					base.gameObject.transform.position.y,
+					0f,
 					"time",
 					this.time,
 					"easeType",
@@ -40,7 +40,7 @@ public class moveTo : MonoBehaviour
 				iTween.MoveBy(base.gameObject, iTween.Hash(new object[]
 				{
 					"x",
-					base.gameObject.transform.position.x,
+					0f,
 					"y",
 					this.yPos,
 					"time",
@@ -73,7 +73,7 @@ public class moveTo : MonoBehaviour
 					"x",
 					this.xPos,
 					"y",
-					base.gameObject.transform.position.y,
+					0f,
 					"time",
 					this.time,
 					"easeType",
@@ -87,7 +87,7 @@ public class moveTo : MonoBehaviour
 				iTween.MoveBy(base.gameObject, iTween.Hash(new object[]
 				{
 					"x",
-					base.gameObject.transform.position.x,
+					0f,
 					"y",
 					this.yPos,
 					"time",
@@ -228,7 +228,7 @@ public class moveTo : MonoBehaviour
 					"x",
 					this.xPos,
 					"y",
-					base.gameObject.transform.position.y,
+					0f,
 					"time",
 					this.time,
 					"easeType",
@@ -240,7 +240,7 @@ public class moveTo : MonoBehaviour
 				iTween.MoveBy(base.gameObject, iTween.Hash(new object[]
 				{
 					"x",
-					base.gameObject.transform.position.x,
+					0f,
 					"y",
 					this.yPos,
 					"time",
@@ -273,7 +273,7 @@ public class moveTo : MonoBehaviour
 					"x",
 					this.xPos,
 					"y",
-					base.gameObject.transform.position.y,
+					0f,
 					"time",
 					this.time,
 					"easeType",
@@ -287,7 +287,7 @@ public class moveTo : MonoBehaviour
 				iTween.MoveBy(base.gameObject, iTween.Hash(new object[]
 				{
 					"x",
-					base.gameObject.transform.position.x,
+					0f,
 					"y",
 					this.yPos,
 					"time",

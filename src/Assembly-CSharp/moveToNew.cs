@@ -31,7 +31,7 @@ public class moveToNew : MonoBehaviour
 					"x",
 					this.xPos,
 					"y",
-					base.gameObject.transform.position.y,
+					0f,
 					"time",
 					this.time,
 					"easeType",
@@ -43,7 +43,7 @@ public class moveToNew : MonoBehaviour
 				iTween.MoveBy(base.gameObject, iTween.Hash(new object[]
 				{
 					"x",
-					base.gameObject.transform.position.x,
+					0f,
 					"y",
 					this.yPos,
 					"time",
@@ -76,7 +76,7 @@ public class moveToNew : MonoBehaviour
 					"x",
 					this.xPos,
 					"y",
-					base.gameObject.transform.position.y,
+					0f,
 					"time",
 					this.time,
 					"easeType",
@@ -90,7 +90,7 @@ public class moveToNew : MonoBehaviour
 				iTween.MoveBy(base.gameObject, iTween.Hash(new object[]
 				{
 					"x",
-					base.gameObject.transform.position.x,
+					0f,
 					"y",
 					this.yPos,
 					"time",
@@ -223,7 +223,7 @@ public class moveToNew : MonoBehaviour
 					"x",
 					this.xPos,
 					"y",
-					base.gameObject.transform.position.y,
+					0f,
 					"time",
 					this.time,
 					"easeType",
@@ -239,7 +239,7 @@ public class moveToNew : MonoBehaviour
 				iTween.MoveBy(base.gameObject, iTween.Hash(new object[]
 				{
 					"x",
-					base.gameObject.transform.position.x,
+					0f,
 					"y",
 					this.yPos,
 					"time",

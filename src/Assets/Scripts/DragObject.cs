@@ -42,7 +42,7 @@ public class DragObject : MonoBehaviour
 				SadeFace.SetActive (true);
 			}
 		}
-		Red.GetComponent<AudioSource> ().enabled = true;
+		Red.GetComponent<AudioSource> ().enabled = !isDone;
 
 	}
 

@@ -45,6 +45,7 @@ public class OxiScript : MonoBehaviour
 
 
 		gameObject.GetComponent<MeshRenderer>().enabled = false;
+		gameObject.GetComponent<BoxCollider>().enabled = false;
 		gameObject.transform.GetChild (0).gameObject.SetActive (false);
 		OxiScreen.transform.GetChild (2).gameObject.SetActive (true);
 		OxiScreen.transform.GetChild (0).gameObject.SetActive (true);

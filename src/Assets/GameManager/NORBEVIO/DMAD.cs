@@ -206,7 +206,7 @@ public  class DMAD : MonoBehaviour
             // Register for ad events.
             bannerView.OnAdLoaded += HandleAdLoaded;
             bannerView.OnAdFailedToLoad += HandleAdFailedToLoad;
-            bannerView.OnAdLoaded += HandleAdOpened;
+            bannerView.OnAdOpening += HandleAdOpened;
             bannerView.OnAdClosed += HandleAdClosed;
             bannerView.OnAdLeavingApplication += HandleAdLeftApplication;
 
@@ -277,6 +277,7 @@ public  class DMAD : MonoBehaviour
 
 
      public void HideBanner(){
+        CancelInvoke("ShowBanner");
         if(bannerView != null)
         {
             bannerView.Destroy();
@@ -649,7 +650,7 @@ public  class DMAD : MonoBehaviour
         { 
             Debug.Log("AdmobBannerCall");
             HideBanner();
-            ShowBanner();
+            Invoke("ShowBanner", 30f);
 
         }
        
