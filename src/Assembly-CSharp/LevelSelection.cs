@@ -19,9 +19,9 @@ public class LevelSelection : MonoBehaviour
 		}
 	}
 
-	public void onLevelClick(GameObject name)
+	public void onLevelClick(GameObject level)
 	{
-		Application.LoadLevel(name.name);
+		Application.LoadLevel(level.name);
 	}
 
 	public void onHomeClick()

@@ -55,13 +55,13 @@ public class DragDryer : MonoBehaviour
 	
 
 
-		for (int iG = 0; iG < BubblesEffect.transform.childCount; iG++) {
+		for (int i = 0; i < BubblesEffect.transform.childCount; i++) {
 		
 		
-			if (BubblesEffect.transform.GetChild (iG).GetComponent<tk2dSprite> ().color.a > 0.03) {
+			if (BubblesEffect.transform.GetChild (i).GetComponent<tk2dSprite> ().color.a > 0.03) {
 
 			
-				if (DryerAfterPick.GetComponent<BoxCollider> ().bounds.Intersects (BubblesEffect.transform.GetChild (iG).GetComponent<BoxCollider> ().bounds)) {
+				if (DryerAfterPick.GetComponent<BoxCollider> ().bounds.Intersects (BubblesEffect.transform.GetChild (i).GetComponent<BoxCollider> ().bounds)) {
 					if (ProgressBar.transform.GetChild (0).transform.localScale.y < 1) {
 						ProgressBar.transform.GetChild (0).transform.localScale =
 							new Vector3 (1, ProgressBar.transform.GetChild (0).transform.localScale.y + 0.0025f, 1);
@@ -71,8 +71,8 @@ public class DragDryer : MonoBehaviour
 
 					Pointer.SetActive (false);
 
-					if (BubblesEffect.transform.GetChild (iG).GetComponent<tk2dSprite> ().color.a > 0) {
-						BubblesEffect.transform.GetChild (iG).GetComponent<tk2dSprite> ().color = new Color (1, 1, 1, BubblesEffect.transform.GetChild (iG).GetComponent<tk2dSprite> ().color.a - 0.01f);
+					if (BubblesEffect.transform.GetChild (i).GetComponent<tk2dSprite> ().color.a > 0) {
+						BubblesEffect.transform.GetChild (i).GetComponent<tk2dSprite> ().color = new Color (1, 1, 1, BubblesEffect.transform.GetChild (i).GetComponent<tk2dSprite> ().color.a - 0.01f);
 					} 
 				
 				

@@ -47,7 +47,7 @@ public class DragShampoo : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
         onComplete();
     }
-    IEnumerator ShowEfffect1()
+    IEnumerator ShowEffect1()
     {
         yield return new WaitForSeconds(1f);
         ShampoParticle.SetActive(true);
@@ -56,9 +56,9 @@ public class DragShampoo : MonoBehaviour
         ShampoParticle.SetActive(false);
         iTween.RotateTo(gameObject, iTween.Hash("z", -87f, "time", 1f, "easetype", iTween.EaseType.linear));
         iTween.MoveTo(gameObject, iTween.Hash("x", 0.24f, "y", -0.79f, "time", 1f, "easetype", iTween.EaseType.linear));
-        StartCoroutine(MoveToEfffect2());
+        StartCoroutine(MoveToEffect2());
     }
-    IEnumerator MoveToEfffect2()
+    IEnumerator MoveToEffect2()
     {
         yield return new WaitForSeconds(1f);
         iTween.RotateTo(gameObject, iTween.Hash("z", 0f, "time", 1f, "easetype", iTween.EaseType.linear));
@@ -69,10 +69,10 @@ public class DragShampoo : MonoBehaviour
         ShampoParticle.SetActive(false);
         iTween.RotateTo(gameObject, iTween.Hash("z", -87f, "time", 1f, "easetype", iTween.EaseType.linear));
         iTween.MoveTo(gameObject, iTween.Hash("x", 1.05f, "y", -1.24f, "time", 1f, "easetype", iTween.EaseType.linear));
-        StartCoroutine(MoveToEfffect3());
+        StartCoroutine(MoveToEffect3());
     }
 
-    IEnumerator MoveToEfffect3()
+    IEnumerator MoveToEffect3()
     {
         yield return new WaitForSeconds(1f);
         iTween.RotateTo(gameObject, iTween.Hash("z", 0f, "time", 1f, "easetype", iTween.EaseType.linear));
@@ -104,7 +104,7 @@ public class DragShampoo : MonoBehaviour
             iTween.RotateTo(gameObject, iTween.Hash("z", 0f, "time", 1f, "easetype", iTween.EaseType.linear));
             iTween.MoveTo(gameObject, iTween.Hash("x", 0.75f, "y", 1f, "time", 1f, "easetype", iTween.EaseType.linear));
             
-            StartCoroutine(ShowEfffect1());
+            StartCoroutine(ShowEffect1());
         }
     }
     void onComplete()
