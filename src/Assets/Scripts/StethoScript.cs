@@ -64,9 +64,6 @@ public class StethoScript : MonoBehaviour
 			return;
 		}
 
-		var curScreenPoint = new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 0f);
-		var curPosition = Camera.main.ScreenToWorldPoint (curScreenPoint) + Offset;
-
 		mypos = Camera.main.ScreenToWorldPoint (Input.mousePosition);
 
 		gameObject.transform.position = new Vector3 (mypos.x, mypos.y, 0f);

@@ -598,8 +598,7 @@ public  class DMAD : MonoBehaviour
 
     public string ShowRateUs()
     {
-        string url = string.Empty;
-         url= "market://details?id="+bundleIdentifier;
+        string url = "market://details?id="+bundleIdentifier;
        
         LogEvent("RateUsBtnPressed");
         return url;
@@ -850,8 +849,7 @@ public  class DMAD : MonoBehaviour
 
   public int getRateUsFrequency ()
   {
-         int showRateAfter = RemoteSettings.GetInt("ShowRateUsAfterTimes", defaultValue: 4);
-         return showRateAfter;
+         return RemoteSettings.GetInt("ShowRateUsAfterTimes", defaultValue: 4);
   }
 
 
