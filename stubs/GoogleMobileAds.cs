@@ -90,15 +90,16 @@ namespace GoogleMobileAds.Api
 	public class InterstitialAd
 	{
 		readonly string adUnitId;
-		bool loaded;
+		bool loaded, destroyed;
 		public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdClosed, OnAdLeavingApplication;
 		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
 		public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
 
-		public void LoadAd(AdRequest request) => MobileAds.Load("load interstitial " + adUnitId, () => true,
+		public void LoadAd(AdRequest request) => MobileAds.Load("load interstitial " + adUnitId, () => !destroyed,
 			() => { loaded = true; OnAdLoaded?.Invoke(this, EventArgs.Empty); }, e => OnAdFailedToLoad?.Invoke(this, e));
 		public bool IsLoaded() => loaded;
+		public void Destroy() { destroyed = true; MobileAds.Calls.Add("destroy interstitial " + adUnitId); }
 
 		public void Show()
 		{

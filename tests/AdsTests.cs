@@ -106,6 +106,7 @@ public class AdsTests : World
 		Assert.Contains("show interstitial inter", Calls);
 		Assert.False(remote.Loading.activeSelf);
 		Assert.Equal(2, Calls.Count(c => c == "load interstitial inter"));
+		Assert.Contains("destroy interstitial inter", Calls);
 		Assert.Equal(new[] { "AdRequested_Scene_3", "AdRequested", "AdShown_Scene_3", "AdShown" }, Events.Where(e => e.StartsWith("Ad")));
 	}
 

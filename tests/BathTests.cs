@@ -159,7 +159,8 @@ public class BathTests : World
 		Assert.Equal(0.4f, dryer.BubblesEffect.transform.GetChild(3).GetComponent<tk2dSprite>().color.a, 3);
 		Assert.Equal(0.6f, dryer.ProgressBar.transform.GetChild(0).localScale.y, 3);
 		Assert.False(dryer.Buttons2.activeSelf);
-		Player.Run(0.7f);
+		Player.Run(1f);
+		Assert.Equal(2.8f, tool.transform.position.x, 3);
 		Player.Release();
 		Assert.True(dryer.Buttons2.activeSelf && !dryer.BubblesEffect.activeSelf && dryer.Buttons1.transform.GetChild(1).GetComponent<moveToNew>().enabled);
 		Assert.Equal(1f, dryer.BubblesEffect.transform.GetChild(4).GetComponent<tk2dSprite>().color.a, 3);

@@ -93,6 +93,7 @@ public class DragDryer : MonoBehaviour
 					if (BubblesEffect.transform.GetChild (3).GetComponent<tk2dSprite> ().color.a < 0.04) {
 
 						isCollide = true;
+						isDrag = true;
 						onComplete ();
 
 					} 

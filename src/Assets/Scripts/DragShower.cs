@@ -36,6 +36,10 @@ public class DragShower : MonoBehaviour
     }
     void OnMouseDrag()
     {
+        if (isDone)
+        {
+            return;
+        }
         Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0);
         Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
         transform.position = curPosition;
@@ -74,6 +78,7 @@ public class DragShower : MonoBehaviour
     }
     void onComplete()
     {
+        isDone = true;
         iTween.MoveTo(gameObject, iTween.Hash("x", -2.95f, "y", -1.83f, "time", 0.3f));
         Invoke("onDone", 0.3f);
     }

@@ -322,6 +322,10 @@ public  class DMAD : MonoBehaviour
 
         if(gPInterstitialID!=string.Empty)
         {
+            if (interstitial != null)
+            {
+                interstitial.Destroy();
+            }
             interstitial = new InterstitialAd(gPInterstitialID);
 
             interstitial.OnAdLoaded += HandleInterstitialLoaded;
@@ -353,6 +357,10 @@ public  class DMAD : MonoBehaviour
       
         if(gPCrossPromoID!=string.Empty)
         {
+            if (interstitialDirect != null)
+            {
+                interstitialDirect.Destroy();
+            }
             interstitialDirect = new  InterstitialAd(gPCrossPromoID);
 
             interstitialDirect.OnAdLoaded += HandleInterstitialLoaded;
@@ -794,7 +802,6 @@ public  class DMAD : MonoBehaviour
         {
             print("HandleRewardBasedVideoStarted event received");
         }
-        Invoke("giveRewardToUser", 0.3f);
     }
 
     public void HandleRewardBasedVideoClosed(object sender, EventArgs args)
@@ -817,6 +824,7 @@ public  class DMAD : MonoBehaviour
                 "Ad HandleRewardBasedVideoRewarded event received for "
                             + amount.ToString() + " Test Coins" + type);
         }
+        Invoke("giveRewardToUser", 0.3f);
         
     }
 
